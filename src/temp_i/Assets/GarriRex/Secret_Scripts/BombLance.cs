@@ -1,6 +1,5 @@
 using FistVR;
 using UnityEngine;
-using BepInEx;
 
 public class BombLance : MonoBehaviour
 {

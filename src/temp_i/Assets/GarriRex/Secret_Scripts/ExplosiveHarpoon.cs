@@ -1,6 +1,4 @@
-using FistVR;
 using UnityEngine;
-using BepInEx;
 
 public class ExplosiveHarpoon : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using FistVR;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using Cityrobo;
 
