@@ -77,7 +77,7 @@ public class HarpoonCrank : MonoBehaviour
         justAttached = true;
         BombLance parentHarpoonScript = attachment.curMount.GetComponentInParent<BombLance>();
         parentHarpoonScript.harpoonLerp = Mathf.Lerp(parentHarpoonScript.harpoonEndPosZ, parentHarpoonScript.harpoonStartPosZ, curLerp);
-        parentHarpoonScript.harpoonParent.transform.localPosition = new Vector3(parentHarpoonScript.harpoonParent.transform.localPosition.x, parentHarpoonScript.harpoonParent.transform.localPosition.y, parentHarpoonScript.harpoonLerp);
+        parentHarpoonScript.harpoonParent.localPosition = new Vector3(parentHarpoonScript.harpoonParent.localPosition.x, parentHarpoonScript.harpoonParent.localPosition.y, parentHarpoonScript.harpoonLerp);
         if (movableWeaponPartScript.UpperLimit - handCrank.localEulerAngles.x <= movableWeaponPartScript.LimitWiggleRoom && !isOpen)
         {
             isOpen = true;
