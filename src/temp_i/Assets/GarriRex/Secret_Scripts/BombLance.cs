@@ -34,7 +34,7 @@ public class BombLance : MonoBehaviour
             hasAlreadyTriggeredOnce = false;
         }
 
-        if (bombLance.m_hasTriggeredUpSinceBegin && hand != null)
+        if (bombLance.m_hasTriggeredUpSinceBegin)
             m_triggerFloat = hand.Input.TriggerFloat;
 
         Trigger.localEulerAngles = new Vector3(Mathf.Lerp(Trigger_Rot_Forward, Trigger_Rot_Rearward, m_triggerFloat), 0f, 0f);
